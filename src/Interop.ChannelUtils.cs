@@ -375,6 +375,20 @@ namespace ChannelUtils
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0xc9)]
         public virtual extern bool Create([In] TPortKind AKind, [MarshalAs(UnmanagedType.IUnknown)] out object AValue, [In] uint AClose);
+
+        public virtual extern event ICoChannelUtilsEvents_OnExchangeEventHandler OnExchange;
+        public virtual extern event ICoChannelUtilsEvents_OnWriteEventHandler OnWrite;
+        public virtual extern event ICoChannelUtilsEvents_OnReadEventHandler OnRead;
+        public virtual extern event ICoChannelUtilsEvents_OnErrorEventHandler OnError;
+        public virtual extern event ICoChannelUtilsEvents_OnInfoEventHandler OnInfo;
+    }
+
+    /// <summary>
+    /// Coclass interface: callers write new CoChannelUtils(), which creates CoChannelUtilsClass.
+    /// </summary>
+    [ComImport, Guid("D3B687E1-48C5-4DA2-88E8-781F5B34935B"), CoClass(typeof(CoChannelUtilsClass))]
+    public interface CoChannelUtils : ICoChannelUtils, ICoChannelUtilsEvents_Event
+    {
     }
 
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("D3B687E1-48C5-4DA2-88E8-781F5B34935B")]
@@ -382,6 +396,19 @@ namespace ChannelUtils
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
         bool Create([In] TPortKind AKind, [MarshalAs(UnmanagedType.IUnknown)] out object AValue, [In] uint AClose);
+    }
+
+    /// <summary>
+    /// The coclass's events. Whatever binds them finds their provider through ComEventInterface.
+    /// </summary>
+    [ComEventInterface(typeof(ICoChannelUtilsEvents), typeof(ICoChannelUtilsEvents_EventProvider)), ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface ICoChannelUtilsEvents_Event
+    {
+        event ICoChannelUtilsEvents_OnExchangeEventHandler OnExchange;
+        event ICoChannelUtilsEvents_OnWriteEventHandler OnWrite;
+        event ICoChannelUtilsEvents_OnReadEventHandler OnRead;
+        event ICoChannelUtilsEvents_OnErrorEventHandler OnError;
+        event ICoChannelUtilsEvents_OnInfoEventHandler OnInfo;
     }
 
     /// <summary>
