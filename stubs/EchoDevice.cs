@@ -32,9 +32,9 @@ namespace ChannelUtils.Stubs
                     new Thread(() => Echo(client)) { IsBackground = true }.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception e) when (e is SocketException || e is InvalidOperationException)
             {
-                // The listener was stopped.
+                // The listener was stopped, while accepting or before.
             }
         }
 
