@@ -160,8 +160,7 @@ namespace ChannelUtils.Stubs
                 {
                     error = e;
                     result = TResultExec.exError;
-                    SocketException socketError = e as SocketException ?? e.InnerException as SocketException;
-                    code = (ushort)(socketError != null ? (int)socketError.SocketErrorCode : e.HResult);
+                    code = (ushort)(e is SocketException socketError ? (int)socketError.SocketErrorCode : e.HResult);
                 }
             }
             if (result == TResultExec.exGood)
