@@ -30,46 +30,46 @@ namespace ChannelUtils
         /// The component raises each event on every advised sink. Sinks made for other events have
         /// a null delegate here and drop the call.
         /// </summary>
-        public void OnExchange(Array a, Array b, TResultExec c)
+        public void OnExchange(Array AQuery, Array AReturn, TResultExec AResult)
         {
             if (this.m_OnExchangeDelegate != null)
             {
-                this.m_OnExchangeDelegate(a, b, c);
+                this.m_OnExchangeDelegate(AQuery, AReturn, AResult);
             }
         }
 
-        public void OnWrite(Array a, ushort b, ushort c, TResultExec d)
+        public void OnWrite(Array AQuery, ushort ABytesTrans, ushort AErrorCode, TResultExec AResult)
         {
             if (this.m_OnWriteDelegate != null)
             {
-                this.m_OnWriteDelegate(a, b, c, d);
+                this.m_OnWriteDelegate(AQuery, ABytesTrans, AErrorCode, AResult);
             }
         }
 
-        public void OnRead(Array a, ushort b, ushort c, TResultExec d)
+        public void OnRead(Array AReturn, ushort ABytesTrans, ushort AErrorCode, TResultExec AResult)
         {
             if (this.m_OnReadDelegate != null)
             {
-                this.m_OnReadDelegate(a, b, c, d);
+                this.m_OnReadDelegate(AReturn, ABytesTrans, AErrorCode, AResult);
             }
         }
 
         /// <summary>
         /// AGUID comes in as a VARIANT and is passed on unchanged as object.
         /// </summary>
-        public void OnError(object a, string b, string c)
+        public void OnError(object AGUID, string AText, string AMessage)
         {
             if (this.m_OnErrorDelegate != null)
             {
-                this.m_OnErrorDelegate(a, b, c);
+                this.m_OnErrorDelegate(AGUID, AText, AMessage);
             }
         }
 
-        public void OnInfo(object a, string b)
+        public void OnInfo(object AGUID, string AMessage)
         {
             if (this.m_OnInfoDelegate != null)
             {
-                this.m_OnInfoDelegate(a, b);
+                this.m_OnInfoDelegate(AGUID, AMessage);
             }
         }
 
