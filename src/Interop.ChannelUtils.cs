@@ -94,14 +94,12 @@ namespace ChannelUtils
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint point = null;
             Guid guid = new Guid(new byte[] { 
                 0xfd, 0xfb, 0x94, 0x1f, 0xef, 10, 0x39, 0x4c, 0xab, 0xcc, 0xb1, 0xf1, 0xc4, 0x1c, 0xb3, 0xe0
              });
             // The IID in the byte array selects which connection point is used. The sinks passed
             // to Advise must implement that interface.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out this.m_ConnectionPoint);
             // A fresh list is created here, so sinks from before a full release are never mixed
             // with new ones.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -118,11 +116,9 @@ namespace ChannelUtils
                     this.Init();
                 }
                 ICoChannelUtilsEvents_SinkHelper helper = new ICoChannelUtilsEvents_SinkHelper();
-                int dwCookie = 0;
                 // Advise happens before the sink is put in the list. If Advise throws, the list is
                 // not changed.
-                this.m_ConnectionPoint.Advise(helper, out dwCookie);
-                helper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 // The field is still null at this point, so Combine returns just this handler.
                 // Because of this, remove_OnExchange can match the sink by Equals against a single
                 // handler.
@@ -180,9 +176,7 @@ namespace ChannelUtils
                     this.Init();
                 }
                 ICoChannelUtilsEvents_SinkHelper helper = new ICoChannelUtilsEvents_SinkHelper();
-                int dwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out dwCookie);
-                helper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnWriteDelegate = (ICoChannelUtilsEvents_OnWriteEventHandler)System.Delegate.Combine(helper.m_OnWriteDelegate, handler);
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -224,9 +218,7 @@ namespace ChannelUtils
                     this.Init();
                 }
                 ICoChannelUtilsEvents_SinkHelper helper = new ICoChannelUtilsEvents_SinkHelper();
-                int dwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out dwCookie);
-                helper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnReadDelegate = (ICoChannelUtilsEvents_OnReadEventHandler)System.Delegate.Combine(helper.m_OnReadDelegate, handler);
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -268,9 +260,7 @@ namespace ChannelUtils
                     this.Init();
                 }
                 ICoChannelUtilsEvents_SinkHelper helper = new ICoChannelUtilsEvents_SinkHelper();
-                int dwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out dwCookie);
-                helper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnErrorDelegate = (ICoChannelUtilsEvents_OnErrorEventHandler)System.Delegate.Combine(helper.m_OnErrorDelegate, handler);
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -312,9 +302,7 @@ namespace ChannelUtils
                     this.Init();
                 }
                 ICoChannelUtilsEvents_SinkHelper helper = new ICoChannelUtilsEvents_SinkHelper();
-                int dwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out dwCookie);
-                helper.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnInfoDelegate = (ICoChannelUtilsEvents_OnInfoEventHandler)System.Delegate.Combine(helper.m_OnInfoDelegate, handler);
                 this.m_aEventSinkHelpers.Add(helper);
             }
